@@ -1,0 +1,57 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Trigger zone that additively loads the track scenes named in Add, shifts them by the train
+/// position, and destroys every "TrackScene" object whose name is not in Add.
+/// </summary>
+public class LoadMoveTrack : MonoBehaviour
+{
+    private int x;
+    public string[] Add;
+    public GameObject[] Dstroy;
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "Player")
+        {
+            // Skips re-entry when this same zone was the last one the engine passed through.
+            if (other.GetComponent<Engine>().TrackTriggerInstanceID == GetInstanceID())
+                return;
+            // Pads Add to exactly two entries so Add[0] and Add[1] are always readable below; an
+            // empty Add throws here.
+            if (Add.Length != 2)
+            { string asd = Add[0]; Add = new string[2]; Add[0] = asd; Add[1] = string.Empty; }
+            int i = 0;
+            for (; i < Add.Length; i++)
+            {
+                if (GameObject.Find(Add[i]) == false && Add[i] != string.Empty)
+                {
+                    SceneManager.LoadScene(Add[i], LoadSceneMode.Additive);
+                    x = i;
+                    // x holds only the last loaded index, so if both scenes load, mv runs twice on
+                    // the same scene.
+                    Invoke("mv", 0.5f);
+                }
+            }
+            i = 0;
+            Dstroy = GameObject.FindGameObjectsWithTag("TrackScene");
+            for (; i < Dstroy.Length; i++)
+            {
+                
+                    if (Dstroy[i].name != Add[1] && Dstroy[i].name != Add[0])
+                        Destroy(Dstroy[i]);
+                
+            }
+            other.GetComponent<Engine>().TrackTriggerInstanceID = GetInstanceID();
+        }
+    }
+
+    private void mv()
+    {
+        GameObject.Find(Add[x]).transform.position += GameObject.FindGameObjectWithTag("TrainParent").transform.position;
+        GameObject.Find(Add[x]).transform.GetChild(0).name = "Moved";
+        Debug.Log("MovedTrack");
+    }
+}
