@@ -86,7 +86,7 @@ public class GUIControl : MonoBehaviour {
 	    
 		// Friction is zeroed only while both throttle and brake read exactly 0, so a coasting
 		// train keeps rolling; any input restores friction of 1.
-		if ((engine.controls._AccelarateRate) == 0 && BrakeSlider.value == 0) {											//ONly applies friction when not accelrating
+		if ((engine.controls.AccelarateRate) == 0 && BrakeSlider.value == 0) {											//ONly applies friction when not accelrating
 			WheelPhMat.dynamicFriction = 0;
 		} else {
 			WheelPhMat.dynamicFriction = 1;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -8,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class LoadMoveTrack : MonoBehaviour
 {
-    private int x;
+    private Queue<int> x = new Queue<int>();
     public string[] Add;
     public GameObject[] Dstroy;
 
@@ -29,9 +30,7 @@ public class LoadMoveTrack : MonoBehaviour
                 if (GameObject.Find(Add[i]) == false && Add[i] != string.Empty)
                 {
                     SceneManager.LoadScene(Add[i], LoadSceneMode.Additive);
-                    x = i;
-                    // x holds only the last loaded index, so if both scenes load, mv runs twice on
-                    // the same scene.
+                    x.Enqueue(i);
                     Invoke("mv", 0.5f);
                 }
             }
@@ -50,8 +49,9 @@ public class LoadMoveTrack : MonoBehaviour
 
     private void mv()
     {
-        GameObject.Find(Add[x]).transform.position += GameObject.FindGameObjectWithTag("TrainParent").transform.position;
-        GameObject.Find(Add[x]).transform.GetChild(0).name = "Moved";
+        Transform moved = GameObject.Find(Add[x.Dequeue()]).transform;
+        moved.position += GameObject.FindGameObjectWithTag("TrainParent").transform.position;
+        moved.GetChild(0).name = "Moved";
         Debug.Log("MovedTrack");
     }
 }

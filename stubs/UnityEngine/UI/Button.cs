@@ -1,0 +1,6 @@
+// Stand-in for the Unity engine: a UI button.
+namespace UnityEngine.UI;
+
+public class Button : Selectable
+{
+}

@@ -1,0 +1,23 @@
+// Stand-in for the Unity engine: a UI slider; a changed value fires onValueChanged.
+using UnityEngine.Events;
+
+namespace UnityEngine.UI;
+
+public class Slider : Selectable
+{
+	float current;
+
+	public readonly UnityEvent<float> onValueChanged = new();
+
+	public float value
+	{
+		get => current;
+		set
+		{
+			if (current == value)
+				return;
+			current = value;
+			onValueChanged.Invoke(value);
+		}
+	}
+}
