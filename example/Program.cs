@@ -1,8 +1,5 @@
 // The start: loads the ride with the menu's prefs from the arguments (Key=value), then takes the
-// player's moves from standard input, a line each, and prints what the cab screen shows:
-//   <slider or toggle of the cab screen> <value>    e.g. AccSlider 1, DoorLtog true
-//   <public method of the cab screen> [argument]    e.g. EBrake, LightInt 4, ShowHint true
-//   frames <N>                                      runs N frames of 1/60 s and prints the screen
+// player's moves from standard input, a line each (see README), and prints what the screen shows.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -58,6 +55,7 @@ public static class Program
 			+ $" | controls {(gui.DoorLtog.interactable ? "free" : "locked")} | points {(junction.changer.Branch.activeSelf ? "branch" : "straight")}"
 			+ $" signal {(signal.Lamps[1].activeSelf ? "proceed" : "stop")} crossover {(gui.trackchange.Branch.activeSelf ? "branch" : "straight")}"
 			+ $" | tracks {tracks} | stations {string.Join(" ", GameObject.FindGameObjectsWithTag("Optional").Select(s => s.name))}"
-			+ $" | AI {GameObject.FindGameObjectsWithTag("AI").Length} | at {gui.engine.transform.position.z:0}";
+			+ $" | AI {GameObject.FindGameObjectsWithTag("AI").Length} | at {gui.engine.transform.position.z:0}"
+			+ $" | rail joints heard {GameObject.Find("Wheel").GetComponent<AudioSource>().playCount}";
 	}
 }

@@ -78,7 +78,7 @@ public static class Ride
 		engine.controls = car.AddComponent<Player>();
 		engine.WheelPhMat = new PhysicMaterial();
 		car.AddComponent<LoadLevelOnPos>();
-		GameObject wheel = Box(Obj("Wheel", parent: car, z: 8), 1, 1, false);
+		GameObject wheel = Box(Obj("Wheel", parent: car, z: -8), 1, 1, false);
 		wheel.AddComponent<AudioSource>();
 		wheel.AddComponent<Ignore>();
 		GameObject cam = Obj("Camera", "MainCamera", train, 0, -2);
@@ -87,6 +87,7 @@ public static class Ride
 
 		GameObject screen = Obj("Screen", "GuiController");
 		GUIControl gui = screen.AddComponent<GUIControl>();
+		screen.AddComponent<GameModeUI>();
 		gui.engine = engine;
 		gui.tcarea = Obj("TouchCanvas").AddComponent<Canvas>();
 		gui.TouchArea = Add<RawImage>("TouchArea", gui.tcarea.gameObject);

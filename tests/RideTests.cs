@@ -21,6 +21,14 @@ public class RideTests
 		Frames(frames);
 	}
 
+	static GUIControl FullThrottle(int gear)
+	{
+		GUIControl gui = Ride.Start();
+		gui.GrSlider.value = gear;
+		gui.AccSlider.value = 1;
+		return gui;
+	}
+
 	static string[] Messages(GUIControl gui) => gui.MessageChilds.Where(m => m).Select(m => m.transform.GetChild(0).GetChild(0).GetComponent<Text>().text).ToArray();
 
 	static string[] Names(string tag) => GameObject.FindGameObjectsWithTag(tag).Select(g => g.name).ToArray();
@@ -56,9 +64,7 @@ public class RideTests
 	[Fact]
 	public void ThrottleInGearDrivesTheTrainAndTheDrivingCabFollows()
 	{
-		GUIControl gui = Ride.Start();
-		gui.GrSlider.value = 2;
-		gui.AccSlider.value = 1;
+		GUIControl gui = FullThrottle(2);
 		Frames(60);
 		Assert.InRange(gui.engine.CurrentSpeed, 2.8f, 3.1f);
 		Assert.True(gui.engine.transform.position.z > 0);
@@ -73,9 +79,7 @@ public class RideTests
 	[Fact]
 	public void EmergencyBrakeCutsThrottleAndBrakesFully()
 	{
-		GUIControl gui = Ride.Start();
-		gui.GrSlider.value = 4;
-		gui.AccSlider.value = 1;
+		GUIControl gui = FullThrottle(4);
 		Frames(60);
 		gui.EBrake();
 		Assert.Equal(0, gui.engine.controls.AccelarateRate);
@@ -88,9 +92,7 @@ public class RideTests
 	[Fact]
 	public void CoastingDropsFrictionSoTheTrainKeepsRolling()
 	{
-		GUIControl gui = Ride.Start();
-		gui.GrSlider.value = 4;
-		gui.AccSlider.value = 1;
+		GUIControl gui = FullThrottle(4);
 		Frames(60);
 		Assert.Equal(1, gui.WheelPhMat.dynamicFriction);
 		gui.AccSlider.value = 0;
@@ -104,9 +106,7 @@ public class RideTests
 	[Fact]
 	public void DoorsPantographAndGearLockFromTenKph()
 	{
-		GUIControl gui = Ride.Start();
-		gui.GrSlider.value = 4;
-		gui.AccSlider.value = 1;
+		GUIControl gui = FullThrottle(4);
 		Frames(80);
 		Assert.True(gui.engine.CurrentSpeed < 10 && gui.GrSlider.interactable && gui.DoorRtog.interactable);
 		Frames(10);
@@ -117,10 +117,8 @@ public class RideTests
 	[Fact]
 	public void WarningsLastFourSecondsAfterTheirCause()
 	{
-		GUIControl gui = Ride.Start();
+		GUIControl gui = FullThrottle(4);
 		gui.DoorLtog.isOn = true;
-		gui.GrSlider.value = 4;
-		gui.AccSlider.value = 1;
 		Frames(2);
 		Assert.Equal(new[] { "Wheel Slip" }, Messages(gui));
 		Frames(298);
@@ -180,9 +178,7 @@ public class RideTests
 	[Fact]
 	public void PauseShowsThePopupAndStopsTime()
 	{
-		GUIControl gui = Ride.Start();
-		gui.GrSlider.value = 4;
-		gui.AccSlider.value = 1;
+		GUIControl gui = FullThrottle(4);
 		Frames(60);
 		gui.PauseMenu();
 		float z = gui.engine.transform.position.z;
@@ -285,7 +281,7 @@ public class RideTests
 	public void RailJointPlaysTheWheelClip()
 	{
 		Ride.Start();
-		MoveTrainTo(492);
+		MoveTrainTo(508);
 		Assert.Equal(1, GameObject.Find("Wheel").GetComponent<AudioSource>().playCount);
 	}
 }

@@ -9,15 +9,5 @@ public class Slider : Selectable
 
 	public readonly UnityEvent<float> onValueChanged = new();
 
-	public float value
-	{
-		get => current;
-		set
-		{
-			if (current == value)
-				return;
-			current = value;
-			onValueChanged.Invoke(value);
-		}
-	}
+	public float value { get => current; set => onValueChanged.Set(ref current, value); }
 }

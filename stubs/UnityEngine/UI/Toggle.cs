@@ -9,15 +9,5 @@ public class Toggle : Selectable
 
 	public readonly UnityEvent<bool> onValueChanged = new();
 
-	public bool isOn
-	{
-		get => current;
-		set
-		{
-			if (current == value)
-				return;
-			current = value;
-			onValueChanged.Invoke(value);
-		}
-	}
+	public bool isOn { get => current; set => onValueChanged.Set(ref current, value); }
 }
