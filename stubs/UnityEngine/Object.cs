@@ -33,5 +33,5 @@ public class Object
 
 	public static GameObject Instantiate(GameObject original) => original.Copy();
 
-	public static T FindObjectOfType<T>() where T : Component => GameObject.Active().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+	public static T FindObjectOfType<T>() where T : Component => Runtime.Live<T>().FirstOrDefault();
 }

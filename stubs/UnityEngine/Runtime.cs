@@ -29,13 +29,13 @@ public static class Runtime
 		Triggers();
 	}
 
-	static List<T> Live<T>() => GameObject.Active().SelectMany(g => g.components).OfType<T>().ToList();
+	internal static List<T> Live<T>() => GameObject.Active().SelectMany(g => g.components).OfType<T>().ToList();
 
 	static void Run(string message)
 	{
 		List<MonoBehaviour> list = Live<MonoBehaviour>();
 		Func<MonoBehaviour, bool> ready = b => b && b.enabled && b.gameObject.activeInHierarchy;
-		foreach (MonoBehaviour b in list.Where(b => !started.Contains(b)))
+		foreach (MonoBehaviour b in list)
 			if (ready(b) && started.Add(b))
 				b.Send("Start");
 		foreach (MonoBehaviour b in list)
