@@ -327,16 +327,12 @@ public class GUIControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Moves the displayed limit 5 per frame toward engine.Lim. If the difference is not a multiple
-	/// of 5 it overshoots and reverses each frame, e.g. from 0 toward 12 it goes 10, 15, 10, 15 and
-	/// so on.
+	/// Moves the displayed limit 5 per frame toward engine.Lim, and onto it once within 5.
 	/// </summary>
 	void DigitalLimitAnimation(){
 		CurrentSpdText.text = engine.CurrentSpeed.ToString("0.0")+" Kph";						//Animates the digital display iteratively inncrease or decrease until it reaches limit
 
-		// Speed is truncated for the red/green colour but not for the overspeed warning, so 60.5
-		// against a limit of 60 shows green text yet raises OverSpeeding.
-		if ((int)engine.CurrentSpeed>engine.Lim) {
+		if (engine.CurrentSpeed>engine.Lim) {
 			CurrentSpdText.color = Color.red;
 		} else {
 			CurrentSpdText.color = Color.green;
@@ -346,6 +342,9 @@ public class GUIControl : MonoBehaviour {
 		}
 		if (CurrentDigitalLimit>engine.Lim) {
 			CurrentDigitalLimit-=5;
+		}
+		if (Mathf.Abs (engine.Lim-CurrentDigitalLimit)<5) {
+			CurrentDigitalLimit = (int)engine.Lim;
 		}
 		DigitalLimit.text = CurrentDigitalLimit.ToString();
 	}

@@ -44,7 +44,7 @@ public class RideTests
 	}
 
 	[Fact]
-	public void LimitStepsByFiveAndSpeedColourTruncates()
+	public void LimitStepsByFiveOntoTheLimitAndSpeedColourMatchesTheWarning()
 	{
 		GUIControl gui = Ride.Start();
 		Assert.Equal("5", gui.DigitalLimit.text);
@@ -54,11 +54,11 @@ public class RideTests
 		gui.engine.CurrentSpeed = 60.5f;
 		Frames(1);
 		Assert.Equal("60.5 Kph", gui.CurrentSpdText.text);
-		Assert.Equal(Color.green, gui.CurrentSpdText.color);
+		Assert.Equal(Color.red, gui.CurrentSpdText.color);
 		Assert.Contains("OverSpeeding", Messages(gui));
 		gui.engine.Lim = 52;
 		Frames(2);
-		Assert.Equal("50", gui.DigitalLimit.text);
+		Assert.Equal("52", gui.DigitalLimit.text);
 	}
 
 	[Fact]
