@@ -10,7 +10,7 @@ public class LoadLevelOnPos : MonoBehaviour {
 	public static int type = 0;
 	public int offset;
 	string current;
-	public bool movedScene;
+	public bool movedScene = true;
 	int counter;
 	string [] stn;
 
@@ -29,9 +29,8 @@ public class LoadLevelOnPos : MonoBehaviour {
 						// zero-based station number.
 						SceneManager.LoadScene (i, LoadSceneMode.Additive); FindObjectOfType<AISpawner> ().Spawn (SceneManager.GetSceneByName (i).buildIndex-3);
 					}
-				if (GameObject.FindGameObjectWithTag ("Optional")) {
-					GameObject.FindGameObjectWithTag ("Optional").transform.position += transform.position;
-				}
+				// Additive loads complete in the next frame, where Update moves the new station.
+				movedScene = false;
 					// No announcement on the first call, which only marks the starting station.
 					if (counter != 0) {
 						// The Destination pref must be within 0 to 24, or indexing stn throws.
@@ -46,32 +45,39 @@ public class LoadLevelOnPos : MonoBehaviour {
 			
 			}
 			counter++;
-			movedScene = false;
 			current = i;		
 		}
 		if (type == 1) {
 			if (counter != 0) {
 				if (current != i) {
 					SceneManager.LoadScene (i, LoadSceneMode.Additive);
+					movedScene = false;
 					GameObject [] scenes = GameObject.FindGameObjectsWithTag ("TrackScene");
 
 					for(int e = 0;e<scenes.Length;e++){
 
 
-						// Keeps only the scene being entered and the current one, and moves the
-						// new scene by this trigger's position.
+						// Keeps only the scene being entered and the current one.
 						if (i != scenes[e].name && scenes[e].name!=current) {
 							Destroy (scenes[e]);
 						} 
-
-						if (scenes[e].name==(i)) {
-							scenes[e].transform.position +=transform.position;
-						}
 					}
 				} 
 				current = i;
 			}
 			counter++;
+		}
+	}
+	// Moves the scene loaded last by this trigger's position once it is there.
+	void Update(){
+		if (!movedScene) {
+			GameObject [] scenes = GameObject.FindGameObjectsWithTag (type == 0 ? "Optional" : "TrackScene");
+			for (int e = 0; e < scenes.Length; e++) {
+				if (type == 0 || scenes[e].name == current) {
+					scenes[e].transform.position += transform.position;
+					movedScene = true;
+				}
+			}
 		}
 	}
 	void Start(){

@@ -250,8 +250,9 @@ public class RideTests
 	{
 		GUIControl gui = Ride.Start("CurrentStation=1", "Destination=3");
 		Assert.Equal(new[] { "Masjid" }, Names("Optional"));
-		MoveTrainTo(600);
+		MoveTrainTo(600, 2);
 		Assert.Equal(new[] { "SandhurstRoad" }, Names("Optional"));
+		Assert.Equal(600, GameObject.FindGameObjectWithTag("Optional").transform.position.z);
 		Assert.Equal(new[] { "AI Masjid", "AI SandhurstRoad" }, Names("AI"));
 		Assert.Equal(new[] { "Approaching Station :-SandhurstRoad" }, Messages(gui));
 		Frames(300);
@@ -272,9 +273,9 @@ public class RideTests
 	public void TypeOneSwapsTrackScenesAtZones()
 	{
 		Ride.Start("type=1");
-		MoveTrainTo(300);
+		MoveTrainTo(300, 2);
 		Assert.Equal(new[] { "Track2" }, Names("TrackScene"));
-		Assert.Equal(300, GameObject.Find("Track2").transform.position.z);
+		Assert.Equal(300, GameObject.FindGameObjectWithTag("TrackScene").transform.position.z);
 	}
 
 	[Fact]
