@@ -60,7 +60,7 @@ public class GUIControl : MonoBehaviour {
 			RainParticle.GetComponent<findcollideparticles> ().enabled = false;
 		}
 		Cam = GameObject.FindGameObjectWithTag("MainCamera");
-		tcarea.GetComponent<Canvas> ().worldCamera = Cam.GetComponent<Camera> ();
+		tcarea.worldCamera = Cam.GetComponent<Camera> ();
 		Tracks = GameObject.FindGameObjectWithTag ("Tracks");
 		OptimizeTracks ();
 
@@ -86,7 +86,7 @@ public class GUIControl : MonoBehaviour {
 	    
 		// Friction is zeroed only while both throttle and brake read exactly 0, so a coasting
 		// train keeps rolling; any input restores friction of 1.
-		if ((engine.controls.AccelarateRate) == 0 && BrakeSlider.value == 0) {											//ONly applies friction when not accelrating
+		if (engine.controls.AccelarateRate == 0 && BrakeSlider.value == 0) {											//ONly applies friction when not accelrating
 			WheelPhMat.dynamicFriction = 0;
 		} else {
 			WheelPhMat.dynamicFriction = 1;
@@ -406,29 +406,29 @@ public class GUIControl : MonoBehaviour {
 	/// </summary>
 	public void OptimizeTracks(){										//Makes and array with all the tracks to be held, then loops through the children of Track Scenes activating and deactivating tracks based on nearness to train
 		int count=2;
-		GameObject [] temparraya = GameObject.FindGameObjectsWithTag ("AI");
+		GameObject [] aiObjects = GameObject.FindGameObjectsWithTag ("AI");
 		// The first two slots are reserved for the engine and camera, so AI objects are copied
 		// from index 2 on.
-		GameObject [] temparray = new GameObject[temparraya.Length+2];
+		GameObject [] trackedObjects = new GameObject[aiObjects.Length+2];
 
-		for (; count < temparray.Length; count++) {
-			temparray [count] = temparraya [count - 2];
+		for (; count < trackedObjects.Length; count++) {
+			trackedObjects [count] = aiObjects [count - 2];
 		}
 
-		temparray [0] = engine.gameObject;
-		temparray [1] = Cam.gameObject;
+		trackedObjects [0] = engine.gameObject;
+		trackedObjects [1] = Cam;
 		count = 0;
-		GameObject[] TracksYo =GameObject.FindGameObjectsWithTag ("TrackScene");
+		GameObject[] trackScenes =GameObject.FindGameObjectsWithTag ("TrackScene");
 
-		for (int j = 0; j < TracksYo.Length; j++) {
-			Tracks = TracksYo[j];
+		for (int j = 0; j < trackScenes.Length; j++) {
+			Tracks = trackScenes[j];
 			count = 0;
 			for (; count < Tracks.transform.childCount; count++) {
-				for (int i = 0; i < temparray.Length; i++) {
+				for (int i = 0; i < trackedObjects.Length; i++) {
 						// Destroyed or missing entries are skipped; if all are missing, the track
 						// keeps its current state.
-						if (temparray [i]) {
-							if (Vector3.Distance (temparray [i].transform.position, Tracks.transform.GetChild (count).position) < 1000) {
+						if (trackedObjects [i]) {
+							if (Vector3.Distance (trackedObjects [i].transform.position, Tracks.transform.GetChild (count).position) < 1000) {
 								Tracks.transform.GetChild (count).gameObject.SetActive (true);
 								break;
 							} else {

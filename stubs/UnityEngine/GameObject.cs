@@ -20,7 +20,6 @@ public class GameObject : Object
 		all.Add(this);
 	}
 
-	public GameObject gameObject => this;
 	public bool activeSelf => active;
 	public bool activeInHierarchy => active && (!transform.parent || transform.parent.gameObject.activeInHierarchy);
 
