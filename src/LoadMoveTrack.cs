@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class LoadMoveTrack : MonoBehaviour
 {
-    private Queue<int> x = new Queue<int>();
+    private Queue<int> pendingMoves = new Queue<int>();
     public string[] Add;
     public GameObject[] Dstroy;
 
@@ -23,14 +23,14 @@ public class LoadMoveTrack : MonoBehaviour
             // Pads Add to exactly two entries so Add[0] and Add[1] are always readable below; an
             // empty Add throws here.
             if (Add.Length != 2)
-            { string asd = Add[0]; Add = new string[2]; Add[0] = asd; Add[1] = string.Empty; }
+            { string first = Add[0]; Add = new string[2]; Add[0] = first; Add[1] = string.Empty; }
             int i = 0;
             for (; i < Add.Length; i++)
             {
                 if (GameObject.Find(Add[i]) == false && Add[i] != string.Empty)
                 {
                     SceneManager.LoadScene(Add[i], LoadSceneMode.Additive);
-                    x.Enqueue(i);
+                    pendingMoves.Enqueue(i);
                     Invoke("mv", 0.5f);
                 }
             }
@@ -49,7 +49,7 @@ public class LoadMoveTrack : MonoBehaviour
 
     private void mv()
     {
-        Transform moved = GameObject.Find(Add[x.Dequeue()]).transform;
+        Transform moved = GameObject.Find(Add[pendingMoves.Dequeue()]).transform;
         moved.position += GameObject.FindGameObjectWithTag("TrainParent").transform.position;
         moved.GetChild(0).name = "Moved";
         Debug.Log("MovedTrack");
