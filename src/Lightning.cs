@@ -25,7 +25,7 @@ public class Lightning : MonoBehaviour {
 		if (lighhtning.intensity>DefaultIntensity) {
 			// Fades 0.25 per frame, so it depends on frame rate: from 5 back to a default of 1
 			// takes 16 frames.
-			lighhtning.intensity -= 0.25f;;
+			lighhtning.intensity -= 0.25f;
 		}
 		if (lighhtning.intensity <= DefaultIntensity) {
 			lighhtning.color = DefaultColour;
